@@ -13,7 +13,7 @@ scratch; cp $o/ClientLoader.dll res/cli.bin; echo no > ClientLoader.dll
 out=$(timeout 20 mono Program.exe u)
 check update "$(grep -x 'EntryPoint: u' <<<"$out" && cmp ClientLoader.dll res/cli.bin && echo y)"
 scratch; timeout 30 mono Program.exe & pid=$!
-for i in {1..20}; do sleep 1; names=$(for w in $(xwininfo -root -children | awk '/^ +0x/{print $1}')
-  do xprop -id $w _NET_WM_NAME; done); grep -q 'клиент"$' <<<"$names" && break; done
-check error "$(kill -0 $pid && grep 'клиент"$' <<<"$names")"; kill $pid
+for i in {1..20}; do sleep 1; cap=$(for w in $(xwininfo -root -children | awk '/^ +0x/{print $1}')
+  do xprop -id $w _NET_WM_NAME; done | grep 'клиент"$') && break; done
+check error "$(kill -0 $pid && echo "$cap")"; kill $pid
 echo "$pass passed, $fail failed"; [ $fail = 0 ]
