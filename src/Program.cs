@@ -22,7 +22,7 @@ namespace ClientLoaderStarter {
     static void Main(string[] args) {
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
-      var cli_dir = Directory.GetCurrentDirectory();
+      var cli_dir = Application.StartupPath;
       var dll_path = cli_dir + "\\ClientLoader.dll";
       var dll_update = cli_dir + "\\res\\cli.bin";
       try {

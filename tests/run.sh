@@ -10,7 +10,7 @@ scratch() { cd "$(mktemp -d)" && cp $o/Program.exe . && mkdir res; }
 scratch; cp $o/ClientLoader.dll .
 check start "$(timeout 20 mono Program.exe a 'b c' | grep -x 'EntryPoint: a b c')"
 scratch; cp $o/ClientLoader.dll res/cli.bin; echo no > ClientLoader.dll
-out=$(timeout 20 mono Program.exe u)
+out=$(cd ..; timeout 20 mono $OLDPWD/Program.exe u)
 check update "$(grep -x 'EntryPoint: u' <<<"$out" && cmp ClientLoader.dll res/cli.bin && echo y)"
 scratch; timeout 30 mono Program.exe & pid=$!
 for i in {1..20}; do sleep 1; cap=$(for w in $(xwininfo -root -children | awk '/^ +0x/{print $1}')
